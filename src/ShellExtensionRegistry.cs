@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Microsoft.Win32;
 
 namespace cybero.ShellExtension.Composer
@@ -120,8 +121,9 @@ namespace cybero.ShellExtension.Composer
                     result.ClassID = classID;
 
                     // Each subkey of Settings is one top-level menu item; unreadable ones are
-                    // skipped.
-                    foreach (String value in registry.GetSubKeyNames())
+                    // skipped. Subkeys are named by position, and not every registry lists them
+                    // in name order.
+                    foreach (String value in registry.GetSubKeyNames().OrderBy(key => key, StringComparer.Ordinal))
                     {
                         MenuItemEntry item = ShellExtensionRegistry.RegistryImport(registry, value);
 
@@ -171,7 +173,7 @@ namespace cybero.ShellExtension.Composer
 
                     if (registryChild != null)
                     {
-                        foreach (String value in registryChild.GetSubKeyNames())
+                        foreach (String value in registryChild.GetSubKeyNames().OrderBy(key => key, StringComparer.Ordinal))
                         {
                             MenuItemEntry entry = ShellExtensionRegistry.RegistryImport(registryChild, value);
 
