@@ -65,7 +65,7 @@ namespace cybero.ShellExtension.Composer
         /// </summary>
         public static void ShowHelp()
         {
-            string filename = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), HELP_FILENAME);
+            string filename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, HELP_FILENAME);
 
             try
             {

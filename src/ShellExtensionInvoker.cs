@@ -30,7 +30,7 @@ namespace cybero.ShellExtension.Composer
 
         private static bool Invoke(string command, string argument)
         {
-            string registrar = Path.Combine(Path.GetDirectoryName(typeof(ShellExtensionInvoker).Assembly.Location), REGISTRAR);
+            string registrar = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, REGISTRAR);
 
             try
             {

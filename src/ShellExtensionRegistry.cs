@@ -189,8 +189,9 @@ namespace cybero.ShellExtension.Composer
                     result.Parameter = registry.GetValue("Parameter") as String;
                     result.HelpString = registry.GetValue("HelpString") as String;
                     result.IconFile = registry.GetValue("IconFile") as String;
-                    // IconData is stored as binary and kept in the entry as a string.
-                    result.IconData = MenuItemEntry.ByteArrayToString(registry.GetValue("IconData") as Byte[]);
+                    // IconData is stored as binary and kept in the entry as a string. An empty value
+                    // is not kept by every registry, so a missing one reads as empty.
+                    result.IconData = MenuItemEntry.ByteArrayToString(registry.GetValue("IconData", new Byte[0]) as Byte[]);
                     result.MultiSelect = registry.GetValue("MultiSelect") as String;
                 }
             }

@@ -94,7 +94,7 @@ namespace cybero.ShellExtension.Registrar
 
         /// <summary>
         /// One subkey per item, named by its zero-padded position, with its children under
-        /// MenuItemList. IconData is always written, since the reader drops an item without it.
+        /// MenuItemList. IconData is always written, empty when the item has no icon data.
         /// </summary>
         private static void WriteMenuItems(RegistryKey parent, List<MenuItemEntry> items)
         {

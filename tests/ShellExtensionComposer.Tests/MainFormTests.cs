@@ -51,7 +51,7 @@ namespace cybero.ShellExtension.Composer.Tests
             this.host.Click("tbButtonNewExtension");
 
             ComboBox classID = this.host.Get<ComboBox>("cmbClassID");
-            Assert.Equal(1, classID.Items.Count);
+            Assert.Single(classID.Items);
             Assert.Equal(this.Extension.ClassID.ToString(), classID.Text);
             Assert.NotEqual(Guid.Empty, this.Extension.ClassID);
             Assert.Equal("(Mandatory)", this.host.Get<TextBox>("txtName").Text);
@@ -111,7 +111,7 @@ namespace cybero.ShellExtension.Composer.Tests
 
             this.host.Click("tbButtonDelete");
             Assert.Equal(new[] { "(Separator)" }, this.Extension.MenuItemList.Select(entry => entry.Label));
-            Assert.Equal(1, this.List.Items.Count);
+            Assert.Single(this.List.Items);
 
             this.List.Items[0].Selected = true;
             this.host.Call("MenuItems_KeyDown", this.List, new KeyEventArgs(Keys.Delete));
@@ -120,7 +120,7 @@ namespace cybero.ShellExtension.Composer.Tests
 
             this.host.Click("tbButtonDelete");
             Assert.Empty(this.host.Form.ShellExtensions.ShellExtensionList);
-            Assert.Equal(0, this.host.Get<ComboBox>("cmbClassID").Items.Count);
+            Assert.Empty(this.host.Get<ComboBox>("cmbClassID").Items);
             Assert.False(Program.ApplicationDirty);
         }
 
@@ -203,7 +203,7 @@ namespace cybero.ShellExtension.Composer.Tests
             this.host.Click("tbButtonClose");
 
             Assert.Empty(this.host.Form.ShellExtensions.ShellExtensionList);
-            Assert.Equal(0, this.host.Get<ComboBox>("cmbClassID").Items.Count);
+            Assert.Empty(this.host.Get<ComboBox>("cmbClassID").Items);
             Assert.Empty(this.List.Items);
             Assert.False(Program.ApplicationDirty);
             Assert.Equal("", this.host.Get<ToolStripStatusLabel>("sblCurrentFile").Text);
