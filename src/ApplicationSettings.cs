@@ -31,7 +31,7 @@ namespace cybero.ShellExtension.Composer
 
         public class UnregisterWindowSettings
         {
-            public Size Size = new Size(400, 300);
+            public Size Size = new Size(470, 330);
         }
 
         public class EditorWindowSettings

@@ -413,6 +413,8 @@ namespace cybero.ShellExtension.Composer
 
                 this.WindowState = settings.MainWindow.State;
                 this.Size = settings.MainWindow.Size;
+                // A stored position is kept, not centered again when the window shows.
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = settings.MainWindow.Location;
 
                 this.ToolbarDisplayStyle = settings.MainWindow.Toolbar.DisplayStyle;

@@ -194,10 +194,10 @@ namespace cybero.ShellExtension.Composer
             this.panIcon.Location = new Point(90, 147);
             this.panIcon.Name = "panIcon";
             this.panIcon.Size = new Size(320, 24);
-            this.AddIconChoice(this.rbIconNone, "&None", 0);
-            this.AddIconChoice(this.rbIconDefault, "&Default", 75);
-            this.AddIconChoice(this.rbIconEmbedded, "&Embedded", 155);
-            this.AddIconChoice(this.rbIconFile, "&File", 260);
+            this.AddIconChoice(this.rbIconNone, "&None", 0, 65);
+            this.AddIconChoice(this.rbIconDefault, "&Default", 70, 75);
+            this.AddIconChoice(this.rbIconEmbedded, "&Embedded", 150, 90);
+            this.AddIconChoice(this.rbIconFile, "&File", 245, 60);
             // 
             // btnBrowseIcon
             // 
@@ -212,8 +212,7 @@ namespace cybero.ShellExtension.Composer
             // 
             // picIcon
             // 
-            this.picIcon.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.picIcon.Location = new Point(440, 148);
+            this.picIcon.Location = new Point(56, 148);
             this.picIcon.Name = "picIcon";
             this.picIcon.Size = new Size(22, 22);
             this.picIcon.SizeMode = PictureBoxSizeMode.CenterImage;
@@ -318,10 +317,10 @@ namespace cybero.ShellExtension.Composer
             this.grpMenuItem.Controls.Add(textBox);
         }
 
-        private void AddIconChoice(RadioButton button, string text, int left)
+        private void AddIconChoice(RadioButton button, string text, int left, int width)
         {
-            button.AutoSize = true;
             button.Location = new Point(left, 3);
+            button.Size = new Size(width, 17);
             button.Text = text;
             button.CheckedChanged += new EventHandler(this.IconChoice_CheckedChanged);
         }

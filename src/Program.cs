@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
@@ -61,7 +60,8 @@ namespace cybero.ShellExtension.Composer
         }
 
         /// <summary>
-        /// Opens the help page in the system's viewer. When that fails, a message box says why.
+        /// Opens the help page in the system's help viewer (under Mono the program that
+        /// MONO_HELP_VIEWER names). When that fails, a message box says why.
         /// </summary>
         public static void ShowHelp()
         {
@@ -69,7 +69,7 @@ namespace cybero.ShellExtension.Composer
 
             try
             {
-                Process.Start(new ProcessStartInfo(filename) { UseShellExecute = true });
+                Help.ShowHelp(Form.ActiveForm, filename);
             }
             catch (Exception exception)
             {

@@ -22,6 +22,7 @@ namespace cybero.ShellExtension.Composer.Tests
                 MenuItemListView list = host.Get<MenuItemListView>("lstMenuItems");
 
                 host.Form.Size = new Size(700, 520);
+                host.Form.Location = new Point(30, 40);
                 host.Click("tbContextShowText");
                 ((ToolStripMenuItem)list.ContextMenuStrip.Items["type"]).PerformClick();
                 list.Columns["icon"].DisplayIndex = 0;
@@ -36,6 +37,7 @@ namespace cybero.ShellExtension.Composer.Tests
                 MenuItemListView list = host.Get<MenuItemListView>("lstMenuItems");
 
                 Assert.Equal(new Size(700, 520), host.Form.Size);
+                Assert.Equal(new Point(30, 40), host.Form.Location);
                 Assert.Equal(ToolStripItemDisplayStyle.Image, host.Form.ToolbarDisplayStyle);
                 Assert.Equal(new[] { "label", "help", "executable", "parameter", "icon" }, Keys(list));
                 Assert.Equal(0, list.Columns["icon"].DisplayIndex);
