@@ -36,6 +36,8 @@ namespace cybero.ShellExtension.Composer
         private static readonly string[] COLUMN_TEXTS = { "Type", "Label", "Help Text", "Command", "Parameter", "Icon" };
         private static readonly int[] COLUMN_WIDTHS = { 60, 120, 150, 150, 100, 100 };
 
+        private const int WM_KEYDOWN = 0x0100;
+
         /// <summary>
         /// Raised when the shown columns change, so the owner can refill the rows.
         /// </summary>
@@ -128,6 +130,22 @@ namespace cybero.ShellExtension.Composer
 
                 this.OnColumnsChanged();
             }
+        }
+
+        /// <summary>
+        /// Ctrl+Up and Ctrl+Down go to KeyDown as input keys, so the owner can move rows with
+        /// them, instead of first being taken to move the selection.
+        /// </summary>
+        public override bool PreProcessMessage(ref Message msg)
+        {
+            Keys key = (Keys)msg.WParam.ToInt32() & Keys.KeyCode;
+
+            if (msg.Msg == WM_KEYDOWN && Control.ModifierKeys == Keys.Control && (key == Keys.Up || key == Keys.Down))
+            {
+                return false;
+            }
+
+            return base.PreProcessMessage(ref msg);
         }
 
         private void ColumnMenu_Click(object sender, EventArgs args)
