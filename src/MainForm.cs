@@ -225,9 +225,9 @@ namespace cybero.ShellExtension.Composer
                 {
                     this.ShellExtensions = new ShellExtensionConfiguration();
                     GlobalEvents.RaiseClosedEvent(this);
+                    Program.ApplicationDirty = false;
                 }
 
-                Program.ApplicationDirty = false;
                 Program.ApplicationRedraw();
             }
             finally
@@ -539,9 +539,9 @@ namespace cybero.ShellExtension.Composer
         }
 
         /// <summary>
-        /// Returns false only when the user cancels. On No, the configuration is replaced by an
-        /// empty one and ClosedEvent clears the panel. On Yes, the save handler runs, and it may
-        /// still show its own dialogs.
+        /// Returns false when the user cancels, or when a Yes is followed by a save that does not go
+        /// through: the save handler then leaves the dirty flag set. On No, the configuration is
+        /// replaced by an empty one and ClosedEvent clears the panel.
         /// </summary>
         private bool HandleDirty()
         {
@@ -566,6 +566,7 @@ namespace cybero.ShellExtension.Composer
                 else if (result == DialogResult.Yes)
                 {
                     GlobalEvents.RaiseSaveEvent(this);
+                    ok = !Program.ApplicationDirty;
                 }
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -104,6 +105,33 @@ namespace cybero.ShellExtension.Composer.Tests
                 {
                     timer.Dispose();
                     action(dialog);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Answers the next modal dialogs in turn, message boxes and file dialogs included.
+        /// </summary>
+        public static void Answer(params DialogResult[] results)
+        {
+            Queue<DialogResult> answers = new Queue<DialogResult>(results);
+            Form answered = null;
+            Timer timer = new Timer { Interval = 50 };
+
+            timer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.Modal && form != answered);
+
+                if (dialog != null)
+                {
+                    answered = dialog;
+                    dialog.DialogResult = answers.Dequeue();
+
+                    if (answers.Count == 0)
+                    {
+                        timer.Dispose();
+                    }
                 }
             };
             timer.Start();

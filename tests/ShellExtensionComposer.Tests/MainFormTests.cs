@@ -210,6 +210,28 @@ namespace cybero.ShellExtension.Composer.Tests
         }
 
         [Fact]
+        public void ASavePromptThatIsCancelledOrWhoseSaveIsCancelledKeepsTheUnsavedData()
+        {
+            bool closed = false;
+            this.host.Form.FormClosed += delegate { closed = true; };
+            this.host.Load(MainFormHost.Sample(), "unsaved.xml");
+            this.host.Get<TextBox>("txtName").Text = "Renamed";
+
+            MainFormHost.Answer(DialogResult.Cancel);
+            this.host.Click("tbButtonClose");
+            Assert.Equal("Renamed", this.Extension.Name);
+            Assert.True(Program.ApplicationDirty);
+
+            MainFormHost.Answer(DialogResult.Cancel);
+            this.host.Click("tbButtonSaveSaveAs");
+            MainFormHost.Answer(DialogResult.Yes, DialogResult.Cancel);
+            this.host.Click("tbButtonQuit");
+            Assert.False(closed);
+            Assert.Equal("Renamed", this.Extension.Name);
+            Assert.True(Program.ApplicationDirty);
+        }
+
+        [Fact]
         public void QuitClosesTheWindowWhenNothingIsUnsaved()
         {
             bool closed = false;
