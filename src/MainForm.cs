@@ -97,9 +97,9 @@ namespace cybero.ShellExtension.Composer
         #region Event handler for GlobalEvents
 
         /// <summary>
-        /// Saves only when something is dirty. On invalid data, or when the file dialog is
-        /// cancelled, it returns with the dirty flag still set. The register handler depends on
-        /// that flag to tell whether the save went through.
+        /// Saves only when something is dirty. On invalid data, when the file dialog is cancelled,
+        /// or when the file cannot be written, it returns with the dirty flag still set. The
+        /// register handler depends on that flag to tell whether the save went through.
         /// </summary>
         private void GlobalEvents_SaveEvent(object sender, EventArgs args)
         {
@@ -152,11 +152,11 @@ namespace cybero.ShellExtension.Composer
 
                     if (ShellExtensionConfiguration.SaveToFile(target, this.ShellExtensions))
                     {
+                        Program.ApplicationDirty = false;
                         GlobalEvents.RaiseSavedEvent(this);
                     }
                 }
 
-                Program.ApplicationDirty = false;
                 Program.ApplicationRedraw();
             }
             finally

@@ -390,12 +390,14 @@ namespace cybero.ShellExtension.Composer
 
 				if (this.IsEmbeddedIcon() == true)
 				{
-					// The memory stream is closed in finally right after Image.FromStream,
-					// although GDI+ generally needs the source stream kept open for the image's
-					// lifetime.
+					// GDI+ needs the source stream for the image's lifetime, so a copy is returned
+					// and the stream can be closed in finally.
 					memstream = new MemoryStream(StringToByteArray(this.iconData));
 
-					return Image.FromStream(memstream);
+					using (Image image = Image.FromStream(memstream))
+					{
+						return new Bitmap(image);
+					}
 				}
 
 				// Any other IconFile value is treated as a path to an image file; errors give
@@ -404,7 +406,10 @@ namespace cybero.ShellExtension.Composer
 
 				if (filestream != null)
 				{
-					return Image.FromStream(filestream);
+					using (Image image = Image.FromStream(filestream))
+					{
+						return new Bitmap(image);
+					}
 				}
 
 				return null;

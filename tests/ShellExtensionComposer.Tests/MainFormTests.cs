@@ -166,7 +166,8 @@ namespace cybero.ShellExtension.Composer.Tests
         [Fact]
         public void SaveWritesTheKnownFileAndShowsItInTheStatusBar()
         {
-            this.host.Load(MainFormHost.Sample(), "save.xml");
+            Directory.CreateDirectory(MainFormHost.TempFile("saving"));
+            this.host.Load(MainFormHost.Sample(), Path.Combine("saving", "save.xml"));
             this.host.Get<TextBox>("txtName").Text = "Renamed";
             Assert.True(Program.ApplicationDirty);
 
@@ -174,9 +175,15 @@ namespace cybero.ShellExtension.Composer.Tests
 
             ShellExtensionConfiguration saved;
             Assert.False(Program.ApplicationDirty);
-            Assert.True(ShellExtensionConfiguration.LoadFromFile(MainFormHost.TempFile("save.xml"), out saved));
+            Assert.True(ShellExtensionConfiguration.LoadFromFile(MainFormHost.TempFile(Path.Combine("saving", "save.xml")), out saved));
             Assert.Equal("Renamed", saved.ShellExtensionList[0].Name);
             Assert.Equal("save.xml", this.host.Get<ToolStripStatusLabel>("sblCurrentFile").Text);
+
+            // A file that can no longer be written leaves the data unsaved.
+            this.host.Get<TextBox>("txtName").Text = "Unwritten";
+            Directory.Move(MainFormHost.TempFile("saving"), MainFormHost.TempFile("moved"));
+            this.host.Click("tbButtonSaveSave");
+            Assert.True(Program.ApplicationDirty);
         }
 
         [Fact]
