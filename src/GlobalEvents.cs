@@ -18,7 +18,7 @@ namespace cybero.ShellExtension.Composer
             {
                 DEFAULT,
                 SHELL_EXTENSION,
-                MENU_ITEM_ENTY
+                MENU_ITEM_ENTRY
             }
 
             public NewItemEventArgs(NewItemType type)
@@ -38,7 +38,7 @@ namespace cybero.ShellExtension.Composer
 
             public bool IsMenuItemEntry()
             {
-                return this.type == NewItemType.MENU_ITEM_ENTY;
+                return this.type == NewItemType.MENU_ITEM_ENTRY;
             }
 
             private NewItemType type;

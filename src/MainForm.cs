@@ -656,7 +656,7 @@ namespace cybero.ShellExtension.Composer
                 if (!this.tbContextShowImage.Checked)
                 {
                     this.tbContextShowText.Checked = true;
-                    this.ToolbarDisplayStyle = ToolStripItemDisplayStyle.Text; ;
+                    this.ToolbarDisplayStyle = ToolStripItemDisplayStyle.Text;
                 }
                 else
                 {
@@ -746,7 +746,7 @@ namespace cybero.ShellExtension.Composer
 
         private void ToolbarButtonNewMenuItem_Click(object sender, EventArgs args)
         {
-            GlobalEvents.RaiseNewEvent(this, new GlobalEvents.NewItemEventArgs(GlobalEvents.NewItemEventArgs.NewItemType.MENU_ITEM_ENTY));
+            GlobalEvents.RaiseNewEvent(this, new GlobalEvents.NewItemEventArgs(GlobalEvents.NewItemEventArgs.NewItemType.MENU_ITEM_ENTRY));
         }
 
         private void ToolbarButtonEdit_Click(object sender, EventArgs args)
@@ -1058,6 +1058,7 @@ namespace cybero.ShellExtension.Composer
             {
                 return name;
             }
+            else
             {
                 return name + " (" + path + ")";
             }

@@ -295,7 +295,7 @@ namespace cybero.ShellExtension.Composer
 		{
 			// An entry counts as a popup only while it has children, so setting Executable,
 			// Parameter or MultiSelect before adding children keeps their values.
-			return this.MenuItemList.Count > 0 ? true : false;
+			return this.MenuItemList.Count > 0;
 		}
 
 		public bool IsNoIcon()

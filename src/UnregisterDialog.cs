@@ -303,7 +303,6 @@ namespace cybero.ShellExtension.Composer
                     // Win32Exception turns the system error code into the system's message text.
                     Win32Exception exception = new Win32Exception(ShellExtensionInvoker.LastError());
 
-                    // Note: Call to static method.
                     MessageBox.Show
                     (
                         this,
