@@ -1147,7 +1147,7 @@ namespace cybero.ShellExtension.Composer
 
                     if (isExtension)
                     {
-                        ShellExtensionEntry entry = new ShellExtensionEntry("(Mandatory)", Guid.NewGuid());
+                        ShellExtensionEntry entry = new ShellExtensionEntry(ShellExtensionConfiguration.VALUE_IS_MANDATORY, Guid.NewGuid());
 
                         // Items.Add returns the new index. Selecting that index fires
                         // ClassID_SelectedIndexChanged, which loads the new entry into the panel.
@@ -1163,7 +1163,7 @@ namespace cybero.ShellExtension.Composer
                     {
                         if (this.lstMenuItems.CanDisplayData)
                         {
-                            MenuItemEntry entry = new MenuItemEntry("(Mandatory)");
+                            MenuItemEntry entry = new MenuItemEntry(ShellExtensionConfiguration.VALUE_IS_MANDATORY);
                             ListViewItem item = this.CreateListItem(entry);
 
                             if (item != null)
@@ -1182,7 +1182,7 @@ namespace cybero.ShellExtension.Composer
                         {
                             // While the list view cannot show data, only the model gets the entry.
                             // MenuItems_UpdateListItems builds the rows later from MenuItemList.
-                            MenuItemEntry entry = new MenuItemEntry("(Mandatory)");
+                            MenuItemEntry entry = new MenuItemEntry(ShellExtensionConfiguration.VALUE_IS_MANDATORY);
 
                             this.SelectedExtension.Value.MenuItemList.Add(entry);
 

@@ -93,9 +93,9 @@ namespace cybero.ShellExtension.Composer
 
 					// A path with no file name part, or one that fails to parse, becomes the
 					// "(Mandatory)" placeholder, which IsValid rejects through IsEmptyOrMandatory.
-					if (String.IsNullOrEmpty(filename) == true || filename.Equals("(Mandatory)".ToLower()) == true)
+					if (String.IsNullOrEmpty(filename) == true || filename.Equals(ShellExtensionConfiguration.VALUE_IS_MANDATORY.ToLower()) == true)
 					{
-						this.executable = "(Mandatory)";
+						this.executable = ShellExtensionConfiguration.VALUE_IS_MANDATORY;
 					}
 				}
 				else
